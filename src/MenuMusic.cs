@@ -153,9 +153,7 @@ public class MenuMusic : MonoBehaviour
             {
                 is_Music_On = false;
                 startUpSoundController.SendMessage("soundVolumeDec");
-                // This shows the on texture right after music turns off, the reverse of Start and
-                // Update.
-                menuSound.texture = Sound_tex_on[0];
+                menuSound.texture = Sound_tex_off[0];
                 audio.PlayOneShot(click);
                 PlayerPrefs.SetInt("music", 0);
                 
@@ -165,7 +163,7 @@ public class MenuMusic : MonoBehaviour
             else
             {
                 is_Music_On = true;
-                menuSound.texture = Sound_tex_off[0];
+                menuSound.texture = Sound_tex_on[0];
                 PlayerPrefs.SetInt("music", 1);
                 startUpSoundController.SendMessage("soundVolumeInc");
               

@@ -42,7 +42,7 @@ public class MenuSound : MonoBehaviour
         }
         else
         {
-            Debug.Log("sound on");
+            Debug.Log("sound off");
             menuSound.texture = Sound_tex_off[0];
         }
 	}
@@ -128,8 +128,7 @@ public class MenuSound : MonoBehaviour
     }
   
     /// <summary>
-    /// This runs on desktop only, because mobile taps are handled in Update. The textures set here
-    /// are the reverse of the touch path.
+    /// This runs on desktop only, because mobile taps are handled in Update.
     /// </summary>
     public void OnMouseUp()
     {
@@ -140,7 +139,7 @@ public class MenuSound : MonoBehaviour
             if (is_Sound_On == ans)
             {
                 is_Sound_On = false;
-                menuSound.texture = Sound_tex_on[0];
+                menuSound.texture = Sound_tex_off[0];
                 audio.PlayOneShot(click);
                 PlayerPrefs.SetInt("sound", 0);
 
@@ -150,7 +149,7 @@ public class MenuSound : MonoBehaviour
             else
             {
                 is_Sound_On = true;
-                menuSound.texture = Sound_tex_off[0];
+                menuSound.texture = Sound_tex_on[0];
                 PlayerPrefs.SetInt("sound", 1);
 
             }

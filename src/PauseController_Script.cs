@@ -79,7 +79,7 @@ public class PauseController_Script : MonoBehaviour
             {
                 Time.timeScale = 1;
                 isSHowlabel = false;
-                if (PlayerPrefs.GetInt("IsMusicBtn") == 1)
+                if (PlayerPrefs.GetInt("sound") == 1)
                     startUpSoundController.SendMessage("setRunningMusic");
                 startUpSoundController.SendMessage("playButtonSound");
                 resumed = false;
@@ -90,7 +90,7 @@ public class PauseController_Script : MonoBehaviour
             if (restarted)
             {
                 Time.timeScale = 1;
-                if (PlayerPrefs.GetInt("IsMusicBtn") == 1)
+                if (PlayerPrefs.GetInt("sound") == 1)
                     startUpSoundController.SendMessage("playButtonSound");
                 restarted = false;
                    // The ad request is sent before the scene load is started.
@@ -104,7 +104,7 @@ public class PauseController_Script : MonoBehaviour
             {
                
                 Time.timeScale = 1;
-                if (PlayerPrefs.GetInt("IsMusicBtn") == 1)
+                if (PlayerPrefs.GetInt("sound") == 1)
                     startUpSoundController.SendMessage("playButtonSound");
                    startUpSoundController.SendMessage("show_interstitial");
                 
@@ -135,7 +135,7 @@ public class PauseController_Script : MonoBehaviour
                 paused = true;
 
             
-                if (PlayerPrefs.GetInt("IsMusicBtn") == 1)
+                if (PlayerPrefs.GetInt("sound") == 1)
                     startUpSoundController.SendMessage("playButtonSound");
 
                 startUpSoundController.SendMessage("setRunningMusicPause");

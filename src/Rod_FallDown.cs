@@ -35,7 +35,7 @@ public class  Rod_FallDown : MonoBehaviour
             if (!isMusic)
             {
                 isMusic = true;
-                if (PlayerPrefs.GetInt("IsMusicBtn") == 1)
+                if (PlayerPrefs.GetInt("sound") == 1)
                     startUpSoundController.SendMessage("playFaultSound");
               
 
