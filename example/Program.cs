@@ -25,6 +25,7 @@ public static class Game
         GameObject.live.Clear();
         started.Clear();
         Time.timeScale = 1;
+        Time.time = 0;
         Application.platform = RuntimePlatform.WindowsPlayer;
         Screen.width = 1024;
         Screen.height = 768;
