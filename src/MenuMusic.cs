@@ -154,7 +154,6 @@ public class MenuMusic : MonoBehaviour
                 is_Music_On = false;
                 startUpSoundController.SendMessage("soundVolumeDec");
                 menuSound.texture = Sound_tex_off[0];
-                audio.PlayOneShot(click);
                 PlayerPrefs.SetInt("music", 0);
                 
 
@@ -166,7 +165,7 @@ public class MenuMusic : MonoBehaviour
                 menuSound.texture = Sound_tex_on[0];
                 PlayerPrefs.SetInt("music", 1);
                 startUpSoundController.SendMessage("soundVolumeInc");
-              
+                audio.PlayOneShot(click);
 
             }
 

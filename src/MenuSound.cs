@@ -140,7 +140,6 @@ public class MenuSound : MonoBehaviour
             {
                 is_Sound_On = false;
                 menuSound.texture = Sound_tex_off[0];
-                audio.PlayOneShot(click);
                 PlayerPrefs.SetInt("sound", 0);
 
 
@@ -151,7 +150,7 @@ public class MenuSound : MonoBehaviour
                 is_Sound_On = true;
                 menuSound.texture = Sound_tex_on[0];
                 PlayerPrefs.SetInt("sound", 1);
-
+                audio.PlayOneShot(click);
             }
 
 

@@ -81,7 +81,8 @@ public class PauseController_Script : MonoBehaviour
                 isSHowlabel = false;
                 if (PlayerPrefs.GetInt("sound") == 1)
                     startUpSoundController.SendMessage("setRunningMusic");
-                startUpSoundController.SendMessage("playButtonSound");
+                if (PlayerPrefs.GetInt("sound") == 1)
+                    startUpSoundController.SendMessage("playButtonSound");
                 resumed = false;
                 paused = false;
               

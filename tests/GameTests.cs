@@ -45,6 +45,7 @@ public class GameTests
         Assert.Contains("volume of race_music 0\nsound off selector\nmusic_button shows music_off\nPlayerPrefs music = 0", touch);
         var click = Play("click 850 680");
         Assert.Contains("music_button shows music_on\nPlayerPrefs music = 1\nvolume of race_music 1", click);
+        Assert.Contains("music_button shows music_off", Play("click 850 680"));
     }
 
     [Fact]
@@ -55,6 +56,7 @@ public class GameTests
         Assert.Contains("sound_button shows sound_off\nPlayerPrefs sound = 0", Play("touch 950 680"));
         Assert.DoesNotContain("click", Play("hover 0 0", "hover 950 680"));
         Assert.Contains("sound_button shows sound_on\nPlayerPrefs sound = 1", Play("click 950 680"));
+        Assert.Contains("sound_button shows sound_off", Play("click 950 680"));
     }
 
     [Fact]
@@ -110,7 +112,7 @@ public class GameTests
         PlayerPrefs.SetInt("sound", 0);
         Assert.Contains("volume of race_music 0\nmusic off\nmusic_button shows music_off\nsound off\nsound_button shows sound_off", Begin());
         Assert.DoesNotContain("fault_sound", Play("load LoadingScene", "hit 2"));
-        Assert.DoesNotContain("button_sound", Play("click 980 100"));
+        Assert.DoesNotContain("button_sound", Play("click 980 100", "click 500 300"));
     }
 
     [Fact]
