@@ -145,11 +145,10 @@ public class MenuMusic : MonoBehaviour
     /// </summary>
     public void OnMouseUp()
     {
-        bool ans = true;
         if (!IsMobile())
         {
 
-            if (is_Music_On == ans)
+            if (is_Music_On)
             {
                 is_Music_On = false;
                 startUpSoundController.SendMessage("soundVolumeDec");

@@ -132,11 +132,10 @@ public class MenuSound : MonoBehaviour
     /// </summary>
     public void OnMouseUp()
     {
-        bool ans = true;
         if (!IsMobile())
         {
 
-            if (is_Sound_On == ans)
+            if (is_Sound_On)
             {
                 is_Sound_On = false;
                 menuSound.texture = Sound_tex_off[0];
